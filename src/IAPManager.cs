@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Extension;
-using UnityEngine.Purchasing.Security;
 
 using OPS.Obfuscator.Attribute; // Make compatible with OPS obfuscator attribute
 

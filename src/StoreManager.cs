@@ -206,7 +206,7 @@ namespace SDK_IAP
 
                             var transactionId = confirmedOrder.Info?.TransactionID ?? string.Empty;
 
-                            if (!ProcessedTransactions.ContainsKeyJ(transactionId))
+                            if (!PurchaseKeyStore.ContainsKeyJ(transactionId))
                             {
                                 RecordPurchase(productId, transactionId);
                             }
@@ -268,14 +268,14 @@ namespace SDK_IAP
 
             IapLogger.LogInfoB(StringTable.GetString287() + productId + StringTable.GetString288() + transactionId);
 
-            if (ProcessedTransactions.ContainsKeyJ(transactionId))
+            if (PurchaseKeyStore.ContainsKeyJ(transactionId))
             {
                 IapLogger.LogInfoB(StringTable.GetString289() + transactionId + StringTable.GetString290());
                 storeController.ConfirmPurchase(order);
                 return;
             }
 
-            if (!StringChecks.HasContent(receiptStr))
+            if (!StringChecks.IsNotNullOrEmpty(receiptStr))
             {
                 IapLogger.LogErrorG(StringTable.GetString291() + productId);
                 CompletePurchase(productId, PurchaseResult.Fail(StringTable.GetString292()));
@@ -358,7 +358,7 @@ namespace SDK_IAP
 
         private void RecordPurchase(string productId, string transactionId)
         {
-            ProcessedTransactions.AddKeyIfMissingA(transactionId);
+            PurchaseKeyStore.AddKeyIfMissingA(transactionId);
             IapLogger.LogInfoB(StringTable.GetString199() + productId + StringTable.GetString200() + transactionId + StringTable.GetString201());
             OnPurchaseRecorded?.Invoke(productId);
         }
