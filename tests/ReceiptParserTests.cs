@@ -47,8 +47,9 @@ namespace SDK_IAP.Tests
         {
             string renewing = Field(StringTable.GetString149(), "true");
             string marker = Field(StringTable.GetString152(), 1);
-            Assert.True(Parse(renewing, marker, Field(StringTable.GetString153(), 0)).isSubscribed);
-            Assert.True(Parse(renewing, marker, Field(StringTable.GetString153(), 0)).isAutoRenewing);
+            SubscriptionInfoLite renewed = Parse(renewing, marker, Field(StringTable.GetString153(), 0));
+            Assert.True(renewed.isAutoRenewing);
+            Assert.True(renewed.isSubscribed);
             Assert.True(Parse(Field(StringTable.GetString149(), "false"), marker).isExpired);
             Assert.True(Parse(renewing, marker, Field(StringTable.GetString153(), 2)).isExpired);
             // Without the marker field nothing is decided.
