@@ -13,6 +13,7 @@ namespace SDK_IAP
         private bool isInitialized;
         private bool productsFetched;
         private Action<bool> pendingInitCallback;
+        private Action<RestoreResult> pendingRestoreCallback;
 
         private readonly Dictionary<string, Action<PurchaseResult>> purchaseCallbacks =
             new Dictionary<string, Action<PurchaseResult>>();
@@ -226,6 +227,10 @@ namespace SDK_IAP
                 OnInitializationChanged?.Invoke(true);
                 Analytics.TrackIAPInit(true);
             }
+
+            var restoreCallback = pendingRestoreCallback;
+            pendingRestoreCallback = null;
+            restoreCallback?.Invoke(new RestoreResult { success = true });
         }
 
         private void HandlePurchasesFetchFailed(PurchasesFetchFailureDescription failure)
@@ -242,6 +247,10 @@ namespace SDK_IAP
                 pendingInitCallback = null;
                 OnInitializationChanged?.Invoke(true);
             }
+
+            var restoreCallback = pendingRestoreCallback;
+            pendingRestoreCallback = null;
+            restoreCallback?.Invoke(new RestoreResult { success = false, error = failure.failureReason });
         }
 
         private void HandlePurchasePending(PendingOrder order)
@@ -431,11 +440,8 @@ namespace SDK_IAP
             }
 
             IapLogger.LogInfoB(startMessage());
+            pendingRestoreCallback += onCompleted;
             storeController.FetchPurchases();
-            if (onCompleted != null)
-            {
-                onCompleted(new RestoreResult { success = true });
-            }
         }
 
         public void RestorePurchases(Action<RestoreResult> onCompleted)
@@ -527,6 +533,11 @@ namespace SDK_IAP
             Action<Entitlement> handler = null;
             handler = entitlement =>
             {
+                if (entitlement.Product.definition.id != productId)
+                {
+                    return;
+                }
+
                 storeController.OnCheckEntitlement -= handler;
                 callback?.Invoke(entitlement.Status);
             };

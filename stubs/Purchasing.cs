@@ -113,6 +113,7 @@ namespace UnityEngine.Purchasing
 
     public class Entitlement
     {
+        public Product Product;
         public EntitlementStatus Status;
     }
 
@@ -233,7 +234,7 @@ namespace UnityEngine.Purchasing
             answers.Enqueue(() =>
             {
                 bool entitled = confirmedOrders.Any(order => order.CartOrdered.Items()[0].Product.definition.id == product.definition.id);
-                OnCheckEntitlement?.Invoke(new Entitlement { Status = entitled ? EntitlementStatus.Entitled : EntitlementStatus.NotEntitled });
+                OnCheckEntitlement?.Invoke(new Entitlement { Product = product, Status = entitled ? EntitlementStatus.Entitled : EntitlementStatus.NotEntitled });
             });
         }
 

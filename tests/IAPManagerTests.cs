@@ -160,6 +160,7 @@ namespace SDK_IAP.Tests
 
             RestoreResult restored = null;
             IAPManager.Restore(outcome => restored = outcome);
+            Assert.Null(restored);
             Frame();
             IAPManager.Restore(null);
             Frame();
@@ -175,13 +176,16 @@ namespace SDK_IAP.Tests
             IAPManager.CheckEntitlement("shield", status => early = status);
             Assert.Equal(EntitlementStatus.Unknown, early);
 
-            Init(ProductDefine.Simple("shield", ProductType.NonConsumable));
+            Init(ProductDefine.Simple("shield", ProductType.NonConsumable), ProductDefine.Simple("helmet", ProductType.NonConsumable));
             Assert.Equal(EntitlementStatus.NotEntitled, Check("shield"));
             Assert.Equal(EntitlementStatus.Unknown, Check("missing"));
 
             StoreController.PaidPayload = "{}";
             Buy("shield");
+            EntitlementStatus? helmet = null;
+            IAPManager.CheckEntitlement("helmet", status => helmet = status);
             Assert.Equal(EntitlementStatus.Entitled, Check("shield"));
+            Assert.Equal(EntitlementStatus.NotEntitled, helmet);
         }
 
         [Fact]
