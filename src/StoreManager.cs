@@ -228,9 +228,7 @@ namespace SDK_IAP
                 Analytics.TrackIAPInit(true);
             }
 
-            var restoreCallback = pendingRestoreCallback;
-            pendingRestoreCallback = null;
-            restoreCallback?.Invoke(new RestoreResult { success = true });
+            CompleteRestore(new RestoreResult { success = true });
         }
 
         private void HandlePurchasesFetchFailed(PurchasesFetchFailureDescription failure)
@@ -248,9 +246,7 @@ namespace SDK_IAP
                 OnInitializationChanged?.Invoke(true);
             }
 
-            var restoreCallback = pendingRestoreCallback;
-            pendingRestoreCallback = null;
-            restoreCallback?.Invoke(new RestoreResult { success = false, error = failure.failureReason });
+            CompleteRestore(new RestoreResult { success = false, error = failure.failureReason });
         }
 
         private void HandlePurchasePending(PendingOrder order)
@@ -363,6 +359,13 @@ namespace SDK_IAP
                     callback(result);
                 }
             }
+        }
+
+        private void CompleteRestore(RestoreResult result)
+        {
+            var callback = pendingRestoreCallback;
+            pendingRestoreCallback = null;
+            callback?.Invoke(result);
         }
 
         private void RecordPurchase(string productId, string transactionId)
