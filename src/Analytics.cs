@@ -19,33 +19,31 @@ namespace SDK_IAP
                 // Payload keys come from StringTable; the same key getter is shared with the
                 // failure and restore events, so the product entry is keyed identically in all
                 // three.
-                Dictionary<string, string> @class = new Dictionary<string, string>();
-                @class.Add(StringTable.GetString22(), productId);
+                Dictionary<string, string> payload = new Dictionary<string, string>();
+                payload.Add(StringTable.GetString22(), productId);
                 // double.ToString() uses the current culture, so the decimal separator can differ
                 // between devices.
-                @class.Add(StringTable.GetString23(), amount.ToString());
-                @class.Add(StringTable.GetString24(), currency);
-                @class.Add(StringTable.GetString25(), quantity.ToString());
+                payload.Add(StringTable.GetString23(), amount.ToString());
+                payload.Add(StringTable.GetString24(), currency);
+                payload.Add(StringTable.GetString25(), quantity.ToString());
                 // A null contentId falls back to the product id, so this entry is never null.
-                @class.Add(StringTable.GetString26(), contentId ?? productId);
+                payload.Add(StringTable.GetString26(), contentId ?? productId);
                 // Missing order and receipt ids share one placeholder string rather than being
                 // omitted, keeping the key set fixed for every success event.
-                @class.Add(StringTable.GetString27(), orderId ?? StringTable.GetString28());
-                @class.Add(StringTable.GetString29(), receiptId ?? StringTable.GetString28());
+                payload.Add(StringTable.GetString27(), orderId ?? StringTable.GetString28());
+                payload.Add(StringTable.GetString29(), receiptId ?? StringTable.GetString28());
                 // Init, purchase and restore events reuse the same two status strings, so
                 // listeners can compare them uniformly.
-                @class.Add(StringTable.GetString30(), StringTable.GetString31());
-                Dictionary<string, string> dictionary = @class;
-                Track(StringTable.GetString32(), dictionary);
+                payload.Add(StringTable.GetString30(), StringTable.GetString31());
+                Track(StringTable.GetString32(), payload);
             }
             else
             {
-                Dictionary<string, string> @class = new Dictionary<string, string>();
-                @class.Add(StringTable.GetString22(), productId);
-                @class.Add(StringTable.GetString33(), failReason ?? StringTable.GetString34());
-                @class.Add(StringTable.GetString30(), StringTable.GetString35());
-                Dictionary<string, string> dictionary = @class;
-                Track(StringTable.GetString36(), dictionary);
+                Dictionary<string, string> payload = new Dictionary<string, string>();
+                payload.Add(StringTable.GetString22(), productId);
+                payload.Add(StringTable.GetString33(), failReason ?? StringTable.GetString34());
+                payload.Add(StringTable.GetString30(), StringTable.GetString35());
+                Track(StringTable.GetString36(), payload);
             }
         }
 
@@ -64,19 +62,17 @@ namespace SDK_IAP
 
         public static void TrackIAPInit(bool success)
         {
-            Dictionary<string, string> @class = new Dictionary<string, string>();
-            @class.Add(StringTable.GetString96(), success ? StringTable.GetString31() : StringTable.GetString35());
-            Dictionary<string, string> dictionary = @class;
-            Track(StringTable.GetString97(), dictionary);
+            Dictionary<string, string> payload = new Dictionary<string, string>();
+            payload.Add(StringTable.GetString96(), success ? StringTable.GetString31() : StringTable.GetString35());
+            Track(StringTable.GetString97(), payload);
         }
 
         public static void TrackIAPRestore(string productId, bool restored)
         {
-            Dictionary<string, string> @class = new Dictionary<string, string>();
-            @class.Add(StringTable.GetString22(), productId);
-            @class.Add(StringTable.GetString30(), restored ? StringTable.GetString31() : StringTable.GetString35());
-            Dictionary<string, string> dictionary = @class;
-            Track(StringTable.GetString37(), dictionary);
+            Dictionary<string, string> payload = new Dictionary<string, string>();
+            payload.Add(StringTable.GetString22(), productId);
+            payload.Add(StringTable.GetString30(), restored ? StringTable.GetString31() : StringTable.GetString35());
+            Track(StringTable.GetString37(), payload);
         }
 
         public static void Init()
