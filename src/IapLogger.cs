@@ -71,7 +71,7 @@ namespace SDK_IAP
 
 		public static void LogInfo(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.Log), message);
+			LogIfEnabled(Debug.Log, message);
 		}
 
 		public static void LogErrorC(string message)
@@ -86,7 +86,7 @@ namespace SDK_IAP
 
 		public static void LogInfoB(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.Log), message);
+			LogIfEnabled(Debug.Log, message);
 		}
 
 		public static void LogErrorD(string message)
@@ -115,12 +115,12 @@ namespace SDK_IAP
 
 		public static void LogInfoC(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.Log), message);
+			LogIfEnabled(Debug.Log, message);
 		}
 
 		public static void LogWarningB(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.LogWarning), message);
+			LogIfEnabled(Debug.LogWarning, message);
 		}
 
 		public static void LogErrorE(string message)
@@ -165,7 +165,7 @@ namespace SDK_IAP
 
 		public static void LogWarningC(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.LogWarning), message);
+			LogIfEnabled(Debug.LogWarning, message);
 		}
 
 		public static void LogErrorH(string message)
@@ -180,7 +180,7 @@ namespace SDK_IAP
 
 		public static void LogWarningD(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.LogWarning), message);
+			LogIfEnabled(Debug.LogWarning, message);
 		}
 
 		public static void LogErrorI(string message)
@@ -195,12 +195,12 @@ namespace SDK_IAP
 
 		public static void LogWarning(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.LogWarning), message);
+			LogIfEnabled(Debug.LogWarning, message);
 		}
 
 		public static void LogInfoD(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.Log), message);
+			LogIfEnabled(Debug.Log, message);
 		}
 
 		public static void LogErrorFormattedI(string format, params object[] args)
@@ -260,12 +260,12 @@ namespace SDK_IAP
 
 		public static void LogWarningF(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.LogWarning), message);
+			LogIfEnabled(Debug.LogWarning, message);
 		}
 
 		public static void LogInfoE(string message)
 		{
-			LogIfEnabled(new Action<string>(Debug.Log), message);
+			LogIfEnabled(Debug.Log, message);
 		}
 
 		/// <summary>
