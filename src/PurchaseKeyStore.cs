@@ -26,8 +26,7 @@ namespace SDK_IAP
         /// </summary>
         private static void Save()
         {
-            string s = string.Join(StringTable.GetString99(), keys);
-            PlayerPrefs.SetString(PrefsKey, s);
+            PlayerPrefs.SetString(PrefsKey, string.Join(StringTable.GetString99(), keys));
             PlayerPrefs.Save();
         }
 
@@ -69,21 +68,20 @@ namespace SDK_IAP
         private static void Load()
         {
             keys.Clear();
-            string obj = PlayerPrefs.GetString(PrefsKey, StringTable.GetString28());
-            if (string.IsNullOrEmpty(obj))
+            string stored = PlayerPrefs.GetString(PrefsKey, StringTable.GetString28());
+            if (string.IsNullOrEmpty(stored))
             {
                 return;
             }
             // Splitting is on '|', so a key containing that character comes back as several
             // separate keys after a reload.
-            string[] array = obj.Split('|');
-            foreach (string text in array)
+            foreach (string key in stored.Split('|'))
             {
                 // Skips the empty pieces that a leading, trailing or doubled '|' produces; for
                 // "a||b" only "a" and "b" are loaded.
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(key))
                 {
-                    keys.Add(text);
+                    keys.Add(key);
                 }
             }
         }
