@@ -195,12 +195,12 @@ namespace SDK_IAP
                     {
                         var product = cartItem.Product;
                         var productId = product.definition.id;
-                        var pType = product.definition.type;
+                        var productType = product.definition.type;
 
-                        if (pType == ProductType.NonConsumable || pType == ProductType.Subscription)
+                        if (productType == ProductType.NonConsumable || productType == ProductType.Subscription)
                         {
-                            IapLogger.LogInfoB(string.Format(StringTable.GetString278(), productId, pType));
-                            if (pType == ProductType.Subscription)
+                            IapLogger.LogInfoB(string.Format(StringTable.GetString278(), productId, productType));
+                            if (productType == ProductType.Subscription)
                             {
                                 UpdateSubscription(productId, confirmedOrder.Info?.Receipt);
                             }
