@@ -52,9 +52,9 @@ namespace SDK_IAP
             // A null or empty payload logs only the event id; string.Join on a dictionary prints
             // each entry as "[key, value]".
             if (args == null || args.Count == 0)
-                IapLogger.LogInfoB(StringTable.GetString71() + eventId);
+                IapLogger.LogInfo(StringTable.GetString71() + eventId);
             else
-                IapLogger.LogInfoB(StringTable.GetString71() + eventId + StringTable.GetString72() + string.Join(StringTable.GetString72(), args));
+                IapLogger.LogInfo(StringTable.GetString71() + eventId + StringTable.GetString72() + string.Join(StringTable.GetString72(), args));
             // The listener receives the same dictionary instance that was logged, and may get null
             // when Track is called directly with null.
             OnTrackEvent?.Invoke(eventId, args);
@@ -77,7 +77,7 @@ namespace SDK_IAP
 
         public static void Init()
         {
-            IapLogger.LogInfoB(StringTable.GetString73());
+            IapLogger.LogInfo(StringTable.GetString73());
         }
     }
 }

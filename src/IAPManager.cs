@@ -64,7 +64,7 @@ namespace SDK_IAP
         /// <param name="callback">Callback from purchase result</param>
         public static void Buy(string productId, Action<PurchaseResult> callback)
         {
-            s_Service.BeginPurchaseAlt(productId, callback);
+            s_Service.BeginPurchase(productId, callback);
         }
 
         public static void SetLogEnabled(bool enabled) => IapLogger.LogEnabled = enabled;
@@ -75,7 +75,7 @@ namespace SDK_IAP
         /// <param name="callback">Callback from restore result</param>
         public static void Restore(Action<RestoreResult> callback)
         {
-            s_Service.RestoreVerifiedAlt(callback);
+            s_Service.RestoreTransactions(callback);
         }
         
         /// <summary>
@@ -88,7 +88,7 @@ namespace SDK_IAP
 
         public static SubscriptionInfoLite GetSubscriptionInfo(string productId)
         {
-            return s_Service.GetSubscriptionAlt3(productId);
+            return s_Service.GetSubscription(productId);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace SDK_IAP
         /// </summary>
         public static List<Product> GetProducts()
         {
-            return s_Service.GetAvailableProductsAlt5();
+            return s_Service.GetAvailableProducts();
         }
 
         /// <summary>

@@ -33,26 +33,26 @@ namespace SDK_IAP
 		/// </summary>
 		public static void LogErrorFormatted(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		/// <summary>
 		/// Formatting happens even when LogEnabled is false, and the text is then dropped by
-		/// LogInfoB; expensive arguments are still evaluated.
+		/// LogInfo; expensive arguments are still evaluated.
 		/// </summary>
 		public static void LogFormatted(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		public static void LogErrorFormattedB(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorFormattedC(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorB(string message)
@@ -96,7 +96,7 @@ namespace SDK_IAP
 
 		public static void LogFormattedB(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		/// <summary>
@@ -130,22 +130,22 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedD(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorFormattedE(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogFormattedC(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		public static void LogErrorFormattedF(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorG(string message)
@@ -160,7 +160,7 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedG(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogWarningC(string message)
@@ -175,7 +175,7 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedH(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogWarningD(string message)
@@ -190,7 +190,7 @@ namespace SDK_IAP
 
 		public static void LogFormattedD(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		public static void LogWarning(string message)
@@ -205,7 +205,7 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedI(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorJ(string message)
@@ -215,12 +215,12 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedJ(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogErrorFormattedK(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogWarningFormattedD(string format, params object[] args)
@@ -235,7 +235,7 @@ namespace SDK_IAP
 
 		public static void LogFormattedE(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		public static void LogErrorL(string message)
@@ -245,12 +245,12 @@ namespace SDK_IAP
 
 		public static void LogErrorFormattedL(string format, params object[] args)
 		{
-			LogErrorG(String.Format(format, args));
+			LogError(String.Format(format, args));
 		}
 
 		public static void LogFormattedF(string format, params object[] args)
 		{
-			LogInfoB(String.Format(format, args));
+			LogInfo(String.Format(format, args));
 		}
 
 		public static void LogErrorM(string message)

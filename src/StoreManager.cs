@@ -62,7 +62,7 @@ namespace SDK_IAP
             }
             catch (Exception e)
             {
-                IapLogger.LogErrorG(StringTable.GetString192() + e.Message + StringTable.GetString193() + e.StackTrace);
+                IapLogger.LogError(StringTable.GetString192() + e.Message + StringTable.GetString193() + e.StackTrace);
                 onCompleted?.Invoke(false);
                 OnInitializationChanged?.Invoke(false);
                 Analytics.TrackIAPInit(false);
@@ -130,7 +130,7 @@ namespace SDK_IAP
 
         private void HandleStoreDisconnected(StoreConnectionFailureDescription failure)
         {
-            IapLogger.LogErrorG(StringTable.GetString285() + failure.message);
+            IapLogger.LogError(StringTable.GetString285() + failure.message);
             if (!isInitialized)
             {
                 pendingInitCallback?.Invoke(false);
@@ -142,11 +142,11 @@ namespace SDK_IAP
         private void HandleProductsFetched(List<Product> products)
         {
             productsFetched = true;
-            IapLogger.LogInfoB(string.Format(StringTable.GetString269(), products.Count));
+            IapLogger.LogInfo(string.Format(StringTable.GetString269(), products.Count));
 
             foreach (var product in products)
             {
-                IapLogger.LogInfoB(string.Format(StringTable.GetString270(), product.definition.id, product.definition.type, product.metadata.localizedPriceString));
+                IapLogger.LogInfo(string.Format(StringTable.GetString270(), product.definition.id, product.definition.type, product.metadata.localizedPriceString));
             }
 
             storeController.FetchPurchases();
@@ -161,7 +161,7 @@ namespace SDK_IAP
                     IapLogger.LogWarning(StringTable.GetString208() + definition.id);
                 }
 
-                IapLogger.LogErrorG(StringTable.GetString209() + failure.FailureReason);
+                IapLogger.LogError(StringTable.GetString209() + failure.FailureReason);
 
                 // 通知初始化失败并调用回调
                 pendingInitCallback?.Invoke(false);
@@ -176,12 +176,12 @@ namespace SDK_IAP
 
         private void HandlePurchasesFetched(Orders orders)
         {
-            IapLogger.LogInfoB(StringTable.GetString276());
+            IapLogger.LogInfo(StringTable.GetString276());
             if (orders.PendingOrders != null)
             {
                 foreach (var pendingOrder in orders.PendingOrders)
                 {
-                    IapLogger.LogInfoB(StringTable.GetString277() + pendingOrder.CartOrdered.Items().FirstOrDefault()?.Product.definition.id);
+                    IapLogger.LogInfo(StringTable.GetString277() + pendingOrder.CartOrdered.Items().FirstOrDefault()?.Product.definition.id);
                     ProcessPendingOrder(pendingOrder);
                 }
             }
@@ -199,7 +199,7 @@ namespace SDK_IAP
 
                         if (productType == ProductType.NonConsumable || productType == ProductType.Subscription)
                         {
-                            IapLogger.LogInfoB(string.Format(StringTable.GetString278(), productId, productType));
+                            IapLogger.LogInfo(string.Format(StringTable.GetString278(), productId, productType));
                             if (productType == ProductType.Subscription)
                             {
                                 UpdateSubscription(productId, confirmedOrder.Info?.Receipt);
@@ -219,7 +219,7 @@ namespace SDK_IAP
             if (!isInitialized)
             {
                 isInitialized = true;
-                IapLogger.LogInfoB(StringTable.GetString279());
+                IapLogger.LogInfo(StringTable.GetString279());
 
                 // 通知初始化成功并调用回调
                 pendingInitCallback?.Invoke(true);
@@ -233,7 +233,7 @@ namespace SDK_IAP
 
         private void HandlePurchasesFetchFailed(PurchasesFetchFailureDescription failure)
         {
-            IapLogger.LogErrorG(string.Format(StringTable.GetString255(), failure.failureReason, failure.message));
+            IapLogger.LogError(string.Format(StringTable.GetString255(), failure.failureReason, failure.message));
 
             if (!isInitialized)
             {
@@ -251,7 +251,7 @@ namespace SDK_IAP
 
         private void HandlePurchasePending(PendingOrder order)
         {
-            IapLogger.LogInfoB(StringTable.GetString217());
+            IapLogger.LogInfo(StringTable.GetString217());
 
             ProcessPendingOrder(order);
         }
@@ -261,7 +261,7 @@ namespace SDK_IAP
             var cartItem = order.CartOrdered.Items().FirstOrDefault();
             if (cartItem == null)
             {
-                IapLogger.LogErrorG(StringTable.GetString286());
+                IapLogger.LogError(StringTable.GetString286());
                 storeController.ConfirmPurchase(order);
                 return;
             }
@@ -271,18 +271,18 @@ namespace SDK_IAP
             var transactionId = order.Info?.TransactionID ?? string.Empty;
             var receiptStr = order.Info?.Receipt ?? string.Empty;
 
-            IapLogger.LogInfoB(StringTable.GetString287() + productId + StringTable.GetString288() + transactionId);
+            IapLogger.LogInfo(StringTable.GetString287() + productId + StringTable.GetString288() + transactionId);
 
             if (PurchaseKeyStore.ContainsKeyJ(transactionId))
             {
-                IapLogger.LogInfoB(StringTable.GetString289() + transactionId + StringTable.GetString290());
+                IapLogger.LogInfo(StringTable.GetString289() + transactionId + StringTable.GetString290());
                 storeController.ConfirmPurchase(order);
                 return;
             }
 
             if (!StringChecks.IsNotNullOrEmpty(receiptStr))
             {
-                IapLogger.LogErrorG(StringTable.GetString291() + productId);
+                IapLogger.LogError(StringTable.GetString291() + productId);
                 CompletePurchase(productId, PurchaseResult.Fail(StringTable.GetString292()));
                 return;
             }
@@ -319,9 +319,9 @@ namespace SDK_IAP
 
             if (order.FailureReason.ToString().Contains(StringTable.GetString281()))
             {
-                IapLogger.LogInfoB(StringTable.GetString282() + productIdFail + StringTable.GetString283());
+                IapLogger.LogInfo(StringTable.GetString282() + productIdFail + StringTable.GetString283());
                 purchaseCallbacks.Remove(productIdFail);
-                RestoreVerifiedAlt(result => IapLogger.LogInfoB(string.Format(StringTable.GetString189(), result.success)));
+                RestoreTransactions(result => IapLogger.LogInfo(string.Format(StringTable.GetString189(), result.success)));
                 return;
             }
 
@@ -371,7 +371,7 @@ namespace SDK_IAP
         private void RecordPurchase(string productId, string transactionId)
         {
             PurchaseKeyStore.AddKeyIfMissingA(transactionId);
-            IapLogger.LogInfoB(StringTable.GetString199() + productId + StringTable.GetString200() + transactionId + StringTable.GetString201());
+            IapLogger.LogInfo(StringTable.GetString199() + productId + StringTable.GetString200() + transactionId + StringTable.GetString201());
             OnPurchaseRecorded?.Invoke(productId);
         }
 
@@ -383,7 +383,7 @@ namespace SDK_IAP
                 if (subLite != null)
                 {
                     subscriptions[productId] = subLite;
-                    IapLogger.LogInfoB(string.Format(StringTable.GetString220(), productId, subLite.expireDate, subLite.isSubscribed));
+                    IapLogger.LogInfo(string.Format(StringTable.GetString220(), productId, subLite.expireDate, subLite.isSubscribed));
                 }
             }
             catch (Exception e)
@@ -396,7 +396,7 @@ namespace SDK_IAP
         {
             if (!isInitialized)
             {
-                IapLogger.LogErrorG(StringTable.GetString243());
+                IapLogger.LogError(StringTable.GetString243());
 
                 if (onCompleted != null)
                 {
@@ -408,7 +408,7 @@ namespace SDK_IAP
 
             if (storeController == null)
             {
-                IapLogger.LogErrorG(StringTable.GetString244());
+                IapLogger.LogError(StringTable.GetString244());
 
                 if (onCompleted != null)
                 {
@@ -420,7 +420,7 @@ namespace SDK_IAP
 
             purchaseCallbacks[productId] = onCompleted;
 
-            IapLogger.LogInfoB(StringTable.GetString246() + productId);
+            IapLogger.LogInfo(StringTable.GetString246() + productId);
 
             storeController.PurchaseProduct(productId);
         }
@@ -442,7 +442,7 @@ namespace SDK_IAP
                 return;
             }
 
-            IapLogger.LogInfoB(startMessage());
+            IapLogger.LogInfo(startMessage());
             pendingRestoreCallback += onCompleted;
             storeController.FetchPurchases();
         }

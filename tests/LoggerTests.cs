@@ -29,9 +29,9 @@ namespace SDK_IAP.Tests
         [Fact]
         public void MessagesCarryThePrefix()
         {
-            IapLogger.LogInfoB("ready");
+            IapLogger.LogInfo("ready");
             IapLogger.LogWarning("slow");
-            IapLogger.LogErrorG("broken");
+            IapLogger.LogError("broken");
             Assert.Equal(StringTable.GetString105() + "ready" + Environment.NewLine + StringTable.GetString105() + "slow" + Environment.NewLine, output.ToString());
             Assert.Equal(StringTable.GetString105() + "broken" + Environment.NewLine, errors.ToString());
         }
@@ -40,9 +40,9 @@ namespace SDK_IAP.Tests
         public void DisabledLoggingKeepsOnlyErrors()
         {
             IapLogger.LogEnabled = false;
-            IapLogger.LogInfoB("ready");
+            IapLogger.LogInfo("ready");
             IapLogger.LogWarning("slow");
-            IapLogger.LogErrorG("broken");
+            IapLogger.LogError("broken");
             Assert.Equal("", output.ToString());
             Assert.Contains("broken", errors.ToString());
         }
@@ -50,8 +50,8 @@ namespace SDK_IAP.Tests
         [Fact]
         public void EmptyMessageIsReplacedWhole()
         {
-            IapLogger.LogErrorG("");
-            IapLogger.LogInfoB(null);
+            IapLogger.LogError("");
+            IapLogger.LogInfo(null);
             Assert.Equal(StringTable.GetString106() + Environment.NewLine, errors.ToString());
             Assert.Equal(StringTable.GetString106() + Environment.NewLine, output.ToString());
         }
